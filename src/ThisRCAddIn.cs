@@ -89,7 +89,6 @@ namespace RCAddInShapeCopyOntoTheLayerCS
         private void MacroCommandCopy()
         {
             Document Doc = ActiveDocument;                                    // アクティブドキュメント
-            Drawing Draw = Doc.CurrentDrawing;                                // アクティブドロウィング
             SelectedShapeCollection SeShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
             Layer CurLayer = Doc.LayerTable.CurrentLayer;                         // アクティブレイヤ
             Shape SelShape = null;
@@ -115,7 +114,6 @@ namespace RCAddInShapeCopyOntoTheLayerCS
         private void MacroCommandMove()
         {
             Document Doc = ActiveDocument;                                    // アクティブドキュメント
-            Drawing Draw = Doc.CurrentDrawing;                                // アクティブドロウィング
             SelectedShapeCollection SeShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
             Layer CurLayer = Doc.LayerTable.CurrentLayer;                         // アクティブレイヤ
             Shape SelShape = null;
