@@ -89,10 +89,10 @@ namespace RCAddInShapeCopyOntoTheLayerCS
         private void MacroCommandCopy()
         {
             Document Doc = ActiveDocument;                                    // アクティブドキュメント
-            SelectedShapeCollection SeShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
+            SelectedShapeCollection SelShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
             Layer CurLayer = Doc.LayerTable.CurrentLayer;                         // アクティブレイヤ
             Shape SelShape = null;
-            int selShapeCount = SeShapes.Count;                                    // 選択された図形の数
+            int selShapeCount = SelShapes.Count;                                    // 選択された図形の数
             if (selShapeCount == 0)
                 MessageBox.Show("選択されている図形はありません");
             else
@@ -100,7 +100,7 @@ namespace RCAddInShapeCopyOntoTheLayerCS
                 Doc.UndoManager.BeginUndoUnit();         // アンドウユニットの始まり
                 for (int i = 0; i < selShapeCount; i++)
                 {
-                    SelShape = SeShapes[i].Shape;//得た選択図形
+                    SelShape = SelShapes[i].Shape;//得た選択図形
                     Shape copyShape = SelShape.Copy();
                     copyShape.Layer = CurLayer;
                 }
@@ -114,10 +114,10 @@ namespace RCAddInShapeCopyOntoTheLayerCS
         private void MacroCommandMove()
         {
             Document Doc = ActiveDocument;                                    // アクティブドキュメント
-            SelectedShapeCollection SeShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
+            SelectedShapeCollection SelShapes = Doc.SelectionManager.SelectedShapes; // referring to the selected shape collection
             Layer CurLayer = Doc.LayerTable.CurrentLayer;                         // アクティブレイヤ
             Shape SelShape = null;
-            int selShapeCount = SeShapes.Count;                                    // 選択された図形の数
+            int selShapeCount = SelShapes.Count;                                    // 選択された図形の数
             if (selShapeCount == 0)
                 MessageBox.Show("選択されている図形はありません");
             else
@@ -125,7 +125,7 @@ namespace RCAddInShapeCopyOntoTheLayerCS
                 Doc.UndoManager.BeginUndoUnit();         // アンドウユニットの始まり
                 for (int i = 0; i < selShapeCount; i++)
                 {
-                    SelShape = SeShapes[i].Shape;//得た選択図形
+                    SelShape = SelShapes[i].Shape;//得た選択図形
                     SelShape.Layer = CurLayer;
                 }
                 MessageBox.Show(selShapeCount + " 個の図形を移動しました");
